@@ -1,0 +1,77 @@
+namespace GoogleMobileAds.Common
+{
+    using System;
+
+    using GoogleMobileAds.Api;
+
+    /// <summary>
+    /// Client for banner ad loading.
+    /// </summary>
+    public interface IBannerClient
+    {
+        /// <summary>
+        /// Occurs when an ad request has successfully loaded.
+        /// </summary>
+        event EventHandler<EventArgs> OnAdLoaded;
+
+        /// <summary>
+        /// Occurs when an ad request failed to load.
+        /// </summary>
+        event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
+
+        /// <summary>
+        /// Occurs when the ad is displayed on the screen.
+        /// </summary>
+        event EventHandler<EventArgs> OnAdOpening;
+
+        /// <summary>
+        /// Occurs when the ad has closed.
+        /// </summary>
+        event EventHandler<EventArgs> OnAdClosed;
+
+        /// <summary>
+        /// Occurs when the user is about to leave the application (e.g., to go to the browser).
+        /// </summary>
+        event EventHandler<EventArgs> OnAdLeavingApplication;
+
+        /// <summary>
+        /// Creates a banner view.
+        /// </summary>
+        /// <param name="adUnitId">Ad unit ID.</param>
+        /// <param name="adSize">Ad size.</param>
+        /// <param name="position">Value representing position on screen.</param>
+        void CreateBannerView(string adUnitId, AdSize adSize, AdPosition position);
+
+        /// <summary>
+        /// Creates a banner view.
+        /// </summary>
+        /// <param name="adUnitId">Ad unit ID.</param>
+        /// <param name="adSize">Ad size.</param>
+        /// <param name="x">Horizontal position to place the banner.</param>
+        /// <param name="y">Vertical position to place the banner.</param>
+        void CreateBannerView(string adUnitId, AdSize adSize, int x, int y);
+
+        /// <summary>
+        /// Load an ad on the BannerView.
+        /// </summary>
+        /// <param name="request">Ad request.</param>
+        void LoadAd(AdRequest request);
+
+        /// <summary>
+        /// Show the BannerView on screen.
+        /// NOTE: BannerView is already visible upon creation,
+        /// so calling ShowBannerView directly after creation will have no effect.
+        /// </summary>
+        void ShowBannerView();
+
+        /// <summary>
+        /// Hide the BannerView from the screen.
+        /// </summary>
+        void HideBannerView();
+
+        /// <summary>
+        /// Removes a BannerView from the screen.
+        /// </summary>
+        void DestroyBannerView();
+    }
+}
