@@ -301,6 +301,7 @@ public class GameController : MonoBehaviour
 
 	public void getmorecoins(GameObject old){
 		msgold = MainMenu.insm.rewardcanvas;
+		oldscreen = old;
 		coinsreward = true;
 		ShowRewardedAd();
 	}
@@ -320,7 +321,13 @@ public class GameController : MonoBehaviour
 
 
 	public void timemange(){
-
+		timevalue -= Time.deltaTime;
+		PlayerPrefs.SetFloat ("rewardtime", timevalue);
+		MainMenu.insm.rewardtime = Mathf.Floor (timevalue / 60).ToString ("00") + ":" + Mathf.Floor (timevalue % 60).ToString ("00");
+		if (timevalue <= 0) {
+			MainMenu.insm.reward = true;
+			timevalue = AllowRewardAfter;
+		}
 	}
 
 

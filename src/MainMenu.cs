@@ -159,6 +159,7 @@ public class MainMenu : MonoBehaviour {
 	}
 	public void onStore(GameObject current)
 	{
+		oldscreen = current;
 		GameController.ins_gamecnt.onStore (current);
 		GameController.ins_gamecnt.sound.PlayOneShot (btn, 0.3f);
 	}
