@@ -263,8 +263,8 @@ static class Scenes
         blade.gameObject.AddComponent<AudioSource>();
         Killer("Spikes", "spikes", 35, 25f);
         Killer("Thorns", "thorns", 20, 35f);
-        Flow("Vent", "airflow", typeof(BoxCollider2D), 45f, 3f);
-        Flow("Lava", "lawa", typeof(PolygonCollider2D), 50f, 1f).damage = 20;
+        Flow("Vent", "airflow", typeof(BoxCollider2D), 45f);
+        Flow("Lava", "lawa", typeof(PolygonCollider2D), 50f).damage = 20;
         var fire = Make("Fire", x: 55f).AddComponent<fire>();
         Collider(fire.gameObject, typeof(BoxCollider2D), true);
         fire.damage = 10;
@@ -389,12 +389,12 @@ static class Scenes
         return k;
     }
 
-    static airflow Flow(string name, string tag, Type collider, float x, float duration)
+    static airflow Flow(string name, string tag, Type collider, float x)
     {
         var go = Make(name, x: x, tag: tag);
         Collider(go, collider, true);
         go.AddComponent<AudioSource>();
-        go.AddComponent<ParticleSystem>().duration = duration;
+        go.AddComponent<ParticleSystem>().duration = 1f;
         var a = go.AddComponent<airflow>();
         a.timer = 2f;
         a.hert = Clip("burn");
