@@ -68,7 +68,7 @@ public static class Game
                     throw new ArgumentException("unknown command " + w[0]);
             }
         }
-        catch (Exception e) when (!(e is TargetInvocationException))
+        catch (Exception e)
         {
             Console.Error.WriteLine(line + ": " + e.Message);
         }

@@ -108,14 +108,9 @@ namespace UnityEngine
     public class Material : Object
     {
         readonly Dictionary<int, float> floats = new Dictionary<int, float>();
-        public Shader shader { get; }
         public Vector2 mainTextureOffset;
 
-        public Material(Shader shader)
-        {
-            this.shader = shader;
-            name = shader.name;
-        }
+        public Material(Shader shader) => name = shader.name;
 
         public void SetFloat(int nameID, float value) => floats[nameID] = value;
         public float GetFloat(int nameID) => floats.TryGetValue(nameID, out var v) ? v : 0f;

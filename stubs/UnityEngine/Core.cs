@@ -10,7 +10,7 @@ namespace UnityEngine
 {
     public enum HideFlags { None = 0, DontSave = 52 }
 
-    public enum KeyCode { None, Escape, UpArrow, DownArrow }
+    public enum KeyCode { Escape, UpArrow, DownArrow }
 
     public enum ForceMode { Acceleration }
 
@@ -77,7 +77,6 @@ namespace UnityEngine
         public static void SetInt(string key, int value) => values[key] = value;
         public static void SetFloat(string key, float value) => values[key] = value;
         public static void SetString(string key, string value) => values[key] = value;
-        public static void DeleteAll() => values.Clear();
 
         public static void Save()
         {

@@ -86,8 +86,6 @@ namespace UnityEngine
             return c;
         }
 
-        public void SendMessage(string methodName, object value = null) => Engine.Send(this, methodName, value);
-
         public static GameObject Find(string name) => Engine.objects.FirstOrDefault(o => o.name == name && o.activeInHierarchy);
 
         public static GameObject FindGameObjectWithTag(string tag) => Engine.objects.FirstOrDefault(o => o.tag == tag && o.activeInHierarchy);
