@@ -34,7 +34,6 @@ namespace UnityEngine
         public static void Reset(string prefsFile)
         {
             foreach (var go in objects.ToList()) DestroyNow(go);
-            objects.Clear();
             destroys.Clear();
             coroutines.Clear();
             scenes.Clear();
@@ -70,11 +69,7 @@ namespace UnityEngine
             foreach (var go in objects.Skip(first).ToList()) RefreshOne(go);
         }
 
-        internal static void RequestLoad(string name)
-        {
-            if (scenes.ContainsKey(name)) pendingScene = name;
-            else Debug.LogError("Scene '" + name + "' couldn't be loaded: it is not registered.");
-        }
+        internal static void RequestLoad(string name) => pendingScene = name;
 
         public static void MakePrefab(GameObject go)
         {
@@ -103,7 +98,7 @@ namespace UnityEngine
             realtime += 1.0 / 60;
             Time.deltaTime = 1f / 60f * Time.timeScale;
             time += Time.deltaTime;
-            var all = objects.SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
+            var all = Behaviours();
             foreach (var b in all.Where(b => Runs(b) && !b.started))
             {
                 b.started = true;
@@ -129,6 +124,8 @@ namespace UnityEngine
                 Load(name);
             }
         }
+
+        static List<MonoBehaviour> Behaviours() => objects.SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
 
         static bool Runs(MonoBehaviour b) => b.awoken && !b.destroyed && b.enabled && b.gameObject.activeInHierarchy;
 
@@ -293,7 +290,7 @@ namespace UnityEngine
         internal static void Quit()
         {
             if (quit) return;
-            foreach (var b in objects.SelectMany(o => o.components).OfType<MonoBehaviour>().ToList()) Call(b, "OnApplicationQuit");
+            foreach (var b in Behaviours()) Call(b, "OnApplicationQuit");
             PlayerPrefs.Save();
             quit = true;
         }
