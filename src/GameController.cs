@@ -326,7 +326,6 @@ public class GameController : MonoBehaviour
 		MainMenu.insm.rewardtime = Mathf.Floor (timevalue / 60).ToString ("00") + ":" + Mathf.Floor (timevalue % 60).ToString ("00");
 		if (timevalue <= 0) {
 			MainMenu.insm.reward = true;
-			timevalue = AllowRewardAfter;
 		}
 	}
 

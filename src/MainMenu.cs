@@ -115,6 +115,7 @@ public class MainMenu : MonoBehaviour {
 			int coins = PlayerPrefs.GetInt ("totalcoins") + 20;
 			PlayerPrefs.SetInt ("totalcoins", coins);
 			reward = false;
+			GameController.ins_gamecnt.timevalue = GameController.ins_gamecnt.AllowRewardAfter;
 		}
 
 	}

@@ -31,7 +31,7 @@ public class MenuTests : GameTest
         Assert.True(Get<Toggle>("SoundToggle").isOn && Get<Toggle>("MusicToggle").isOn);
         Assert.Contains("Screen: MainMenu", log.ToString());
         PlayerPrefs.SetInt("music", 0);
-        Do("load Main", "frames 1");
+        Do("load Main", "frames 2");
         Assert.False(Get<Toggle>("MusicToggle").isOn);
         Assert.True(Get<Toggle>("SoundToggle").isOn);
     }
@@ -73,6 +73,18 @@ public class MenuTests : GameTest
         Do("frames 18000");
         Assert.Equal("Get Reward", Get<Text>("RewardTime").text);
         Do("call MainMenu onclickrewad MainScreen", "call MainMenu onrewar", "call MainMenu onrewar", "frames 1");
+        Assert.Equal(520, Pref("totalcoins"));
+        Assert.Equal("04:59", Get<Text>("RewardTime").text);
+    }
+
+    [Fact]
+    public void ARewardDueOutsideTheMenuStaysDueUntilClaimed()
+    {
+        Do("call MainMenu onclikplay", "frames 18000", "call LevelManager onback", "frames 2");
+        Assert.Equal("Get Reward", Get<Text>("RewardTime").text);
+        Do("call MainMenu onclikplay", "frames 2", "load lvl1", "frames 60", "load Main", "frames 2");
+        Assert.Equal("Get Reward", Get<Text>("RewardTime").text);
+        Do("call MainMenu onrewar", "call MainMenu onrewar", "frames 1");
         Assert.Equal(520, Pref("totalcoins"));
         Assert.Equal("04:59", Get<Text>("RewardTime").text);
     }
