@@ -206,7 +206,7 @@ public class GameController : MonoBehaviour
 	public void rewardscreen(){
 		if(coinsreward)
 			rewardtxt.text="Get 100 Coins By Watching Video !!!";
-		else
+		else if (!lifeback)
 			rewardtxt.text = "Get 50+ Health !!!!";
 		
 		rewardtxt.enabled = true;
@@ -278,7 +278,8 @@ public class GameController : MonoBehaviour
 			break;
 		case ShowResult.Skipped:
 			rewardScreen.SetActive (false);
-			oldscreen.SetActive (true);
+			if (lifeback || !rewardaction)
+				oldscreen.SetActive (true);
 			rewardaction = false;
 			coinsreward = false;
 			lifeback = false;

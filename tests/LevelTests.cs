@@ -297,6 +297,10 @@ public class LevelTests : GameTest
         Do("exit Player Spikes", "enter Player Thorns", "frames 1");
         Assert.Equal(10, Hero.health);
         Assert.Equal(1f, Time.timeScale);
+        Hero.health = 65;
+        Do("exit Player Thorns", "enter Player Spikes", "frames 1", "call GameController HandleShowResult Skipped", "frames 1");
+        Assert.Equal(1f, Time.timeScale);
+        Assert.False(Active("RewardScreen"));
     }
 
     [Fact]
@@ -316,6 +320,7 @@ public class LevelTests : GameTest
         Hero.timeleft = 1.5f;
         Do("frames 100", "call GameController restartLvl GameOver", "frames 1");
         Assert.True(Active("GameOver") && Active("RewardScreen"));
+        Assert.Equal("Retry Level By Watching Video", Get<Text>("RewardText").text);
         Do("call GameController ShowRewardedAd", "frames 1");
         Assert.Equal(1f, Time.timeScale);
         Assert.False(Active("GameOver"));
