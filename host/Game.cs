@@ -78,6 +78,15 @@ public static class Game
 
     static GameObject Any(string name) => Engine.FindAny(name) ?? throw new ArgumentException("no object " + name);
 
+    // A hidden or locked button takes no click.
+    static GameObject Clickable(string name)
+    {
+        var go = Any(name);
+        var button = go.GetComponent<UnityEngine.UI.Button>();
+        if (button != null && !(go.activeInHierarchy && button.interactable)) throw new ArgumentException(name + " takes no click");
+        return go;
+    }
+
     static float Number(string s) => float.Parse(s, CultureInfo.InvariantCulture);
 
     // As a button's or an animation event's call: the public method of a behaviour on the object.
@@ -102,15 +111,16 @@ public static class Game
 
     static object Argument(string arg, Type type)
     {
-        if (type == typeof(GameObject)) return Any(arg);
-        if (typeof(Component).IsAssignableFrom(type)) return Any(arg).GetComponents<Component>().FirstOrDefault(type.IsInstanceOfType);
+        if (type == typeof(GameObject)) return Clickable(arg);
+        if (typeof(Component).IsAssignableFrom(type)) return Clickable(arg).GetComponents<Component>().FirstOrDefault(type.IsInstanceOfType);
         if (type.IsEnum) return Enum.Parse(type, arg, true);
         return Convert.ChangeType(arg, type, CultureInfo.InvariantCulture);
     }
 
     static void Show(GameObject go, TextWriter output)
     {
-        output.WriteLine(go.name + ": active " + go.activeInHierarchy + ", position " + go.transform.position + ", scale " + go.transform.localScale);
+        output.WriteLine(go.name + ": active " + go.activeInHierarchy + ", position " + go.transform.position + ", rotation " + Euler(go.transform.rotation)
+            + ", scale " + go.transform.localScale);
         foreach (var c in go.GetComponents<Component>().Where(c => !(c is Transform)))
         {
             var values = c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance).Where(f => f.DeclaringType != typeof(UnityEngine.Object)).Select(f => (f.Name, f.GetValue(c)))
@@ -118,7 +128,17 @@ public static class Game
                     .Select(p => (p.Name, p.GetValue(c))))
                 .Where(v => v.Item2 == null || !v.Item2.GetType().IsArray);
             output.WriteLine("  " + c.GetType().Name + ": " + string.Join(", ", values.Select(v => v.Item1 + " " + Format(v.Item2))));
+            if (c is Renderer r)
+                output.WriteLine("    material " + r.material.name + ", mainTextureOffset " + r.material.mainTextureOffset + ", floats " + Format(Engine.Floats(r.material)));
         }
+    }
+
+    // Degrees about x, y and z from 0 to 360, as Unity shows a rotation.
+    static Vector3 Euler(Quaternion q)
+    {
+        float Deg(double radians) => (float)((Math.Round(radians * 180 / Math.PI, 2) + 360) % 360);
+        return new Vector3(Deg(Math.Asin(Math.Clamp(2 * (q.w * q.x - q.y * q.z), -1, 1))), Deg(Math.Atan2(2 * (q.w * q.y + q.x * q.z), 1 - 2 * (q.x * q.x + q.y * q.y))),
+            Deg(Math.Atan2(2 * (q.w * q.z + q.x * q.y), 1 - 2 * (q.x * q.x + q.z * q.z))));
     }
 
     static string Format(object v) => v switch

@@ -187,10 +187,10 @@ static class Scenes
         p.hascrosstimer = 20f;
         p.iceball = Ball("IceBall", "Ticeball", coin);
         p.fireball = Ball("FireBall", "Tfireball", coin);
-        p.witch = Helper("Witch", "ghostkiller");
-        p.witchleft = Helper("WitchLeft", "ghostkiller");
-        p.Wizard = Helper("Wizard", "wwkiller");
-        p.Wizardleft = Helper("WizardLeft", "wwkiller");
+        p.witch = Helper("Witch", "wwkiller");
+        p.witchleft = Helper("WitchLeft", "wwkiller");
+        p.Wizard = Helper("Wizard", "ghostkiller");
+        p.Wizardleft = Helper("WizardLeft", "ghostkiller");
         p.holycross = Prefab(Make("HolyCross"));
         p.shield = Prefab(Make("Shield"));
 

@@ -38,7 +38,7 @@ public class LevelSelectTests : GameTest
     public void AChapterOpensItsPanelAndALockedOneStaysShut()
     {
         Select();
-        Do("call LevelManager chapterSelect Chapter_2");
+        Get<lvlmanger>("LevelManager").chapterSelect(Get<Button>("Chapter_2"));
         Assert.True(Active("Chapters"));
         Do("call LevelManager chapterSelect Chapter_1");
         Assert.False(Active("Chapters"));

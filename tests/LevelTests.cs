@@ -106,8 +106,11 @@ public class LevelTests : GameTest
         Do("enter IceBall(Clone) Blade", "frames 2");
         Assert.False(Exists("Blade"));
         Assert.True(Exists("IceBlade(Clone)"));
-        Do("frames 90", "axis Horizontal -1", "stay Foot Ground1", "frames 1", "call Player iball", "frames 5");
-        Assert.True(Obj("IceBall(Clone)").transform.position.x < 0.5f);
+        Do("frames 90", "axis Horizontal -1", "stay Foot Ground1", "frames 1", "call Player iball");
+        float start = Obj("IceBall(Clone)").transform.position.x;
+        Assert.True(start < Hero.transform.position.x);
+        Do("frames 5");
+        Assert.True(Obj("IceBall(Clone)").transform.position.x < start);
         PlayerPrefs.SetInt("iceball", 0);
         Do("frames 120", "call Player iball");
         Assert.False(Exists("IceBall(Clone)"));
@@ -131,15 +134,15 @@ public class LevelTests : GameTest
     [Fact]
     public void WitchAndWizardKillTheirGhostsForCoins()
     {
-        Do("call Player witchcomming", "enter Witch(Clone) FlyingGhost", "frames 61");
+        Do("call Player witchcomming", "enter Witch(Clone) WhiteWalker", "frames 61");
         Assert.Equal(1, Pref("witch"));
-        Assert.False(Exists("FlyingGhost"));
+        Assert.False(Exists("WhiteWalker"));
         Assert.True(Exists("Coin(Clone)"));
         Do("frames 180");
         Assert.False(Exists("Witch(Clone)"));
-        Do("axis Horizontal -1", "stay Foot Ground1", "frames 1", "call Player wizardcomming", "enter WizardLeft(Clone) WhiteWalker", "frames 61");
+        Do("axis Horizontal -1", "stay Foot Ground1", "frames 1", "call Player wizardcomming", "enter WizardLeft(Clone) FlyingGhost", "frames 61");
         Assert.Equal(1, Pref("wizard"));
-        Assert.False(Exists("WhiteWalker"));
+        Assert.False(Exists("FlyingGhost"));
         Do("frames 60");
         Assert.False(Exists("WizardLeft(Clone)"));
     }

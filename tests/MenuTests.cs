@@ -126,7 +126,7 @@ public class MenuTests : GameTest
     public void StoreBuysNothingUnderThePrice()
     {
         PlayerPrefs.SetInt("totalcoins", 80);
-        Do("call GameController buy BuyCross", "call GameController buy BuyWizard");
+        Do("call MainMenu onStore MainScreen", "call GameController buy BuyCross", "call GameController buy BuyWizard");
         Assert.Equal(80, Pref("totalcoins"));
         Assert.Equal(2, Pref("cross"));
         PlayerPrefs.SetInt("totalcoins", 50);

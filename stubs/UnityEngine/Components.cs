@@ -107,7 +107,7 @@ namespace UnityEngine
 
     public class Material : Object
     {
-        readonly Dictionary<int, float> floats = new Dictionary<int, float>();
+        internal readonly Dictionary<int, float> floats = new Dictionary<int, float>();
         public Vector2 mainTextureOffset;
 
         public Material(Shader shader) => name = shader.name;
@@ -119,7 +119,7 @@ namespace UnityEngine
     public class Shader : Object
     {
         static readonly string[] builtIn = { "Standard", "Sprites/Default", "Unlit/Color", "Unlit/Texture", "UI/Default" };
-        static readonly List<string> properties = new List<string>();
+        internal static readonly List<string> properties = new List<string>();
 
         public static Shader Find(string name) => builtIn.Contains(name) ? new Shader { name = name } : null;
 

@@ -90,6 +90,8 @@ namespace UnityEngine
             Input.held.Remove(key);
         }
 
+        public static Dictionary<string, float> Floats(Material m) => m.floats.ToDictionary(f => Shader.properties[f.Key], f => f.Value);
+
         public static object Pref(string key) => PlayerPrefs.values.TryGetValue(key, out var v) ? v : null;
 
         public static void Frame()

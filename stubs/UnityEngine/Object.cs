@@ -109,11 +109,18 @@ namespace UnityEngine
         public Vector3 localScale = new Vector3(1f, 1f, 1f);
         public Quaternion rotation = Quaternion.identity;
 
+        // A child's local position is scaled by its parents' scales, as in Unity (their rotation is left out).
         public Vector3 position
         {
-            get => parentValue == null ? localPosition : parentValue.position + localPosition;
-            set => localPosition = parentValue == null ? value : value - parentValue.position;
+            get => parentValue == null ? localPosition : parentValue.position + Scale(localPosition, parentValue.lossyScale, false);
+            set => localPosition = parentValue == null ? value : Scale(value - parentValue.position, parentValue.lossyScale, true);
         }
+
+        Vector3 lossyScale => parentValue == null ? localScale : Scale(localScale, parentValue.lossyScale, false);
+
+        static Vector3 Scale(Vector3 v, Vector3 s, bool back) => back
+            ? new Vector3(s.x == 0f ? 0f : v.x / s.x, s.y == 0f ? 0f : v.y / s.y, s.z == 0f ? 0f : v.z / s.z)
+            : new Vector3(v.x * s.x, v.y * s.y, v.z * s.z);
 
         // The world position stays when the parent changes, as in Unity.
         public Transform parent
