@@ -128,8 +128,8 @@ public static class Game
                     .Select(p => (p.Name, p.GetValue(c))))
                 .Where(v => v.Item2 == null || !v.Item2.GetType().IsArray);
             output.WriteLine("  " + c.GetType().Name + ": " + string.Join(", ", values.Select(v => v.Item1 + " " + Format(v.Item2))));
-            if (c is Renderer r)
-                output.WriteLine("    material " + r.material.name + ", mainTextureOffset " + r.material.mainTextureOffset + ", floats " + Format(Engine.Floats(r.material)));
+            if (c is Renderer { material: var m })
+                output.WriteLine("    material " + m.name + ", mainTextureOffset " + m.mainTextureOffset + ", floats " + Format(Engine.Floats(m)));
         }
     }
 
