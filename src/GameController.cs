@@ -372,7 +372,7 @@ public class GameController : MonoBehaviour
 	}
 
 	public void buy(Button b){
-		if(PlayerPrefs.GetInt("totalcoins") > 50){
+		if(PlayerPrefs.GetInt("totalcoins") >= 50){
 			sound.PlayOneShot(btn,1f);
 			int gemvalue = PlayerPrefs.GetInt ("totalcoins");
 			switch(b.name){
@@ -385,25 +385,25 @@ public class GameController : MonoBehaviour
 				PlayerPrefs.SetInt("fireball",PlayerPrefs.GetInt("fireball") + 1);
 				break;
 			case "BuyCross" :
-				if(PlayerPrefs.GetInt("totalcoins") > 80){
+				if(PlayerPrefs.GetInt("totalcoins") >= 80){
 					PlayerPrefs.SetInt("totalcoins" , gemvalue-80);
 					PlayerPrefs.SetInt("cross",PlayerPrefs.GetInt("cross") + 1);
 				}
 				break;
 			case "BuyStick" :
-				if(PlayerPrefs.GetInt("totalcoins") > 80){
+				if(PlayerPrefs.GetInt("totalcoins") >= 80){
 				PlayerPrefs.SetInt("totalcoins" , gemvalue-80);
 				PlayerPrefs.SetInt("stick",PlayerPrefs.GetInt("stick") + 1);
 				}
 				break;
 			case "BuyWizard" :
-				if(PlayerPrefs.GetInt("totalcoins") > 150){
+				if(PlayerPrefs.GetInt("totalcoins") >= 150){
 					PlayerPrefs.SetInt("totalcoins" , gemvalue-150);
 					PlayerPrefs.SetInt("wizard",PlayerPrefs.GetInt("wizard") + 1);
 				}
 				break;
 			case "BuyWitch" :
-				if(PlayerPrefs.GetInt("totalcoins") > 150){
+				if(PlayerPrefs.GetInt("totalcoins") >= 150){
 					PlayerPrefs.SetInt("totalcoins" , gemvalue-150);
 					PlayerPrefs.SetInt("witch",PlayerPrefs.GetInt("witch") + 1);
 				}

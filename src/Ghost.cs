@@ -81,6 +81,7 @@ public class Ghost : MonoBehaviour {
 			GetComponent<BoxCollider2D> ().enabled = false;
 			StartCoroutine(wait());
 		}else if (cd.gameObject.tag == "frezzing" && fireghost == true) {
+			GetComponent<BoxCollider2D> ().enabled = false;
 			StartCoroutine (waitfreez ());
 		}
 		// Runs independently of the kill branches above, so a dying ghost still hurts an

@@ -40,6 +40,9 @@ public class MovingScript : MonoBehaviour {
 		}
 
 
+		// Cleared each frame and set again below only while the player is inside the square, so leaving
+		// it up or down also stops the chase.
+		me.GetComponent<Ghost>().playerinarea = false;
 		// Player on the left side. Example: ghost at x=10 with arearage 6 spans x 4 to 10.
 		if (player.p_ins.gameObject.transform.position.x <= transform.position.x && player.p_ins.gameObject.transform.position.x >= transform.position.x - arearage) {
 				if(player.p_ins.gameObject.transform.position.y <=transform.position.y)

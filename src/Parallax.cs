@@ -18,10 +18,9 @@ public class Parallax : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if (Input.GetAxis ("Horizontal") < 0) {
-			// position grows the same way for either input; the sign of speed sets the scroll
-			// direction.
-			position += direction;
-			Vector2 offset = new Vector2 (position.x * -speed, position.y * speed);
+			// position runs back while left is held, so turning scrolls back from where it is.
+			position -= direction;
+			Vector2 offset = new Vector2 (position.x * speed, position.y * speed);
 			// Using renderer.materials creates a material instance for this object, so shared
 			// materials are not changed.
 			rend.materials [0].mainTextureOffset = offset;

@@ -80,7 +80,7 @@ public class levelDoor : MonoBehaviour {
     // if player collieded with doors trigger
     //---------------
     void OnTriggerEnter2D(Collider2D cd) {
-        if (cd.gameObject.tag == "Player")
+        if (cd.gameObject.tag == "Player" && !Nextbtn.interactable)
         {
             // if collided run animation on level door from script
             StartCoroutine(lvelcompleteanimation());
@@ -145,8 +145,6 @@ public class levelDoor : MonoBehaviour {
             PlayerPrefs.SetInt(lvltag, 1);
             // complete level so enable next level button
             Nextbtn.interactable = true;
-            // Entering again would add the coins and bonus a second time, since nothing here
-            // blocks a repeat.
             GameController.ins_gamecnt.sound.PlayOneShot(lvlcomp, 1f);
         }
     }

@@ -253,7 +253,7 @@ public class player : MonoBehaviour {
 		PlayerPrefs.SetInt ("health",health);
 		hbar.value = PlayerPrefs.GetInt ("health");
 		playanim.SetInteger ("Health", health);
-		if (Input.GetKeyDown (KeyCode.Escape)) {
+		if (Input.GetKeyDown (KeyCode.Escape) && !gameoverscreen.activeSelf && !levelDoor.ins_lvldoor.nextlvl.activeSelf) {
 			onpause ();
 		}
 		// Health is set to 1 so this branch runs once. gameover follows after one second of scaled
@@ -273,8 +273,8 @@ public class player : MonoBehaviour {
 			lifetime.text = "" + Mathf.Floor (timeleft / 60).ToString ("00") + ":" + Mathf.Floor (timeleft % 60).ToString ("00");
 		}
 		timeleft -= Time.deltaTime;
-		// Switches to the last-seconds clip during the half second before 19.5 s remain.
-		if (timeleft < 20 && timeleft > 19.5f) {
+		// Switches to the last-seconds clip once, on the frame the time left drops under 20 s.
+		if (timeleft < 20 && timeleft + Time.deltaTime >= 20) {
 			GameController.ins_gamecnt.music3.Stop ();
 			GameController.ins_gamecnt.music.Stop();
 			GameController.ins_gamecnt.music.clip = ad [18];

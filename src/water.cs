@@ -19,11 +19,11 @@ public class water : MonoBehaviour {
 	/// </summary>
 	void OnTriggerEnter2D(Collider2D cd)
 	{
-		if(cd.gameObject.tag == "Player")
+		if(cd.gameObject.tag == "Player" && colliderroffire != null)
 		{
 			GameController.ins_gamecnt.sound.PlayOneShot (watersound, 1);
 			waterflow.Play ();
-			this.gameObject.transform.Rotate (transform.rotation.x, transform.rotation.y, transform.rotation.z + 90);
+			this.gameObject.transform.Rotate (0, 0, 90);
 			this.fire.Stop ();
 			Destroy (colliderroffire);
 		}

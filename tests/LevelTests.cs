@@ -193,6 +193,8 @@ public class LevelTests : GameTest
         Assert.True(Active("LevelComplete"));
         Assert.False(Active("Controls"));
         Assert.Equal(0f, Time.timeScale);
+        Do("key Escape");
+        Assert.False(Active("PauseMenu"));
         Do("call DoorCollider onnext", "frames 1");
         Assert.Equal("lvl2", Application.loadedLevelName);
         Assert.Equal(1f, Time.timeScale);
@@ -261,6 +263,8 @@ public class LevelTests : GameTest
         Assert.Equal(2f, Get<Rigidbody2D>("FireGhost").velocity.x);
         Do("frames 120");
         Assert.Equal(new Vector2(6f, -15f), Get<Rigidbody2D>("FireShot(Clone)").velocity);
+        Do("move Player 185 20", "frames 1");
+        Assert.False(Get<Ghost>("FireGhost").playerinarea);
         Do("enter Player FlyingGhost");
         Assert.Equal(0, Hero.health);
     }
@@ -317,6 +321,8 @@ public class LevelTests : GameTest
         Do("frames 1");
         Assert.True(Active("GameOver"));
         Assert.Equal(0f, Time.timeScale);
+        Do("key Escape");
+        Assert.True(Active("GameOver") && !Active("PauseMenu"));
         Do("call Player onretry GameOver", "frames 1");
         Assert.Equal(100, Hero.health);
         Assert.Equal(1f, Time.timeScale);

@@ -125,11 +125,11 @@ public class MenuTests : GameTest
     [Fact]
     public void StoreBuysNothingUnderThePrice()
     {
-        PlayerPrefs.SetInt("totalcoins", 80);
+        PlayerPrefs.SetInt("totalcoins", 79);
         Do("call MainMenu onStore MainScreen", "call GameController buy BuyCross", "call GameController buy BuyWizard");
-        Assert.Equal(80, Pref("totalcoins"));
+        Assert.Equal(79, Pref("totalcoins"));
         Assert.Equal(2, Pref("cross"));
-        PlayerPrefs.SetInt("totalcoins", 50);
+        PlayerPrefs.SetInt("totalcoins", 49);
         Do("call GameController buy BuyFire");
         Assert.Equal(5, Pref("fireball"));
     }
