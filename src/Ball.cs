@@ -87,7 +87,7 @@ public class Ball : MonoBehaviour
 				// Spawns five coins moving 0 to 4 units right of the impact. Each copies the hit
 				// object's sorting order, so the hit object must have a SpriteRenderer.
 				for (int i = 0; i < 5; i++) {
-					GameObject _coin = Instantiate (coin, gameObject.transform.position, transform.rotation)as GameObject;
+					GameObject _coin = Instantiate (coin, gameObject.transform.position, transform.rotation);
 					_coin.GetComponent<SpriteRenderer>().sortingOrder = cd.GetComponent<SpriteRenderer>().sortingOrder;
 					iTween.MoveTo (_coin, iTween.Hash ("x",_coin.transform.position.x +i, "y", _coin.transform.position.y , "time", 1f));
 				}

@@ -87,7 +87,7 @@ public class CollectObjects : MonoBehaviour {
 				case "shield":
 					Debug.Log ("shield");
 					player.p_ins.shieldon = true;
-					player.p_ins.tempshiled = Instantiate (player.p_ins.shield,cd.transform.position, cd.transform.rotation) as GameObject;
+					player.p_ins.tempshiled = Instantiate (player.p_ins.shield,cd.transform.position, cd.transform.rotation);
 					Destroy (gameObject);
 					break;
 				}

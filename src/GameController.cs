@@ -248,7 +248,7 @@ public class GameController : MonoBehaviour
 	{
 		switch (result) {
 		case ShowResult.Finished:
-			UnityEngine.Debug.Log ("ad finished");
+			Debug.Log ("ad finished");
 			
 			if (coinsreward) {
 				int allcoins = PlayerPrefs.GetInt ("totalcoins") + 100;

@@ -98,7 +98,7 @@ public class Ghost : MonoBehaviour {
 		yield return new WaitForSeconds (0.8f);
 		// Five coins slide right by i units, 0 to 4, so they fan out instead of stacking.
 		for (int i = 0; i < 5; i++) {
-			GameObject coinspaw = (GameObject)Instantiate (coin, gameObject.transform.position, transform.rotation);
+			GameObject coinspaw = Instantiate (coin, gameObject.transform.position, transform.rotation);
 			iTween.MoveTo (coinspaw, iTween.Hash ("x", coinspaw.transform.position.x + i, "y", coinspaw.transform.position.y, "time", 1.0f));
 		}
 		GameController.ins_gamecnt.sound.PlayOneShot (ghostdie, 0.3f);
@@ -125,7 +125,7 @@ public class Ghost : MonoBehaviour {
 	/// </summary>
 	void freezingpoint()
 	{
-		GameObject icespwan = (GameObject)Instantiate (ice, transform.position, transform.rotation);
+		GameObject icespwan = Instantiate (ice, transform.position, transform.rotation);
 		icespwan.transform.localScale = transform.localScale;
 		icespwan.GetComponent<SpriteRenderer> ().flipX = gameObject.GetComponent<SpriteRenderer>().flipX;
 		icespwan.GetComponent<SpriteRenderer> ().flipY = gameObject.GetComponent<SpriteRenderer>().flipY;
@@ -134,7 +134,7 @@ public class Ghost : MonoBehaviour {
 		icespwan.GetComponent<SpriteRenderer> ().color = GetComponent<SpriteRenderer>().color;
 		fire.Stop ();
 		for (int i = 0; i < 5; i++) {
-			GameObject coinspaw = (GameObject)Instantiate (coin, gameObject.transform.position, transform.rotation);
+			GameObject coinspaw = Instantiate (coin, gameObject.transform.position, transform.rotation);
 			iTween.MoveTo (coinspaw, iTween.Hash ("x", coinspaw.transform.position.x +i, "y", coinspaw.transform.position.y, "time", 1.0f));
 		}
 		Destroy (gameObject);

@@ -182,14 +182,14 @@ public class airflow : MonoBehaviour
             GameController.ins_gamecnt.music3.Stop();
             GameController.ins_gamecnt.music.Stop();
             GameController.ins_gamecnt.music.clip = player.p_ins.ad[17];
-            GameController.ins_gamecnt.music.Play(); ;
+            GameController.ins_gamecnt.music.Play();
         }
         else
         {
             GameController.ins_gamecnt.music3.Stop();
             GameController.ins_gamecnt.music.Stop();
             GameController.ins_gamecnt.music.clip = player.p_ins.ad[6];
-            GameController.ins_gamecnt.music.Play(); ;
+            GameController.ins_gamecnt.music.Play();
         }
     }
 }

@@ -50,7 +50,7 @@ public class fire : MonoBehaviour
             GameController.ins_gamecnt.music3.Stop();
             GameController.ins_gamecnt.music.Stop();
             GameController.ins_gamecnt.music.clip = player.p_ins.ad[17];
-            GameController.ins_gamecnt.music.Play(); ;
+            GameController.ins_gamecnt.music.Play();
         }
 
     }

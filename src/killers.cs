@@ -49,7 +49,7 @@ public class killers : MonoBehaviour {
         {
             // Spawns at the position saved in LateUpdate of the previous frame, since this frame's
             // transform may already have moved.
-            GameObject ice=(GameObject)Instantiate(iceblade, old,this.transform.rotation);
+            GameObject ice=Instantiate(iceblade, old,this.transform.rotation);
             ice.transform.parent = gameObject.transform.parent;
             ice.transform.localScale = transform.localScale;
             // Copying sorting order and colour keeps the ice blade layered and tinted like the
