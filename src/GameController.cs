@@ -72,12 +72,11 @@ public class GameController : MonoBehaviour
 			PlayerPrefs.SetInt ("music", 1);
 			PlayerPrefs.SetString ("LastTime", DateTime.Now.ToString ());
 		}
-		string oldtime = PlayerPrefs.GetString ("LastTime");
-		DateTime nowwtime = DateTime.Now;
-		DateTime oldtime2 = Convert.ToDateTime (oldtime);
-		Debug.Log ("Old Time :" + oldtime2);
-		Debug.Log ("Current time " + nowwtime);
-		TimeSpan span = nowwtime - oldtime2;
+		DateTime nowtime = DateTime.Now;
+		DateTime oldtime = Convert.ToDateTime (PlayerPrefs.GetString ("LastTime"));
+		Debug.Log ("Old Time :" + oldtime);
+		Debug.Log ("Current time " + nowtime);
+		TimeSpan span = nowtime - oldtime;
 		Debug.Log ("Diffrence in Minute  " + span.Minutes);
 		Debug.Log (timevalue);
 		if (span.Days >= 1 || span.Hours >= 1) {
@@ -361,9 +360,9 @@ public class GameController : MonoBehaviour
 
 	}
 
-	public void exitpopup(GameObject cd){
+	public void exitpopup(GameObject current){
 		dntsm = true;
-		cd.gameObject.SetActive (false);
+		current.gameObject.SetActive (false);
 	}
 	public void onStore(GameObject current){
 		oldscreen = current;
@@ -374,37 +373,37 @@ public class GameController : MonoBehaviour
 	public void buy(Button b){
 		if(PlayerPrefs.GetInt("totalcoins") >= 50){
 			sound.PlayOneShot(btn,1f);
-			int gemvalue = PlayerPrefs.GetInt ("totalcoins");
+			int coins = PlayerPrefs.GetInt ("totalcoins");
 			switch(b.name){
 			case "BuyIce" :
-				PlayerPrefs.SetInt("totalcoins" , gemvalue-50);
+				PlayerPrefs.SetInt("totalcoins" , coins-50);
 				PlayerPrefs.SetInt("iceball",PlayerPrefs.GetInt("iceball") + 1);
 				break;
 			case "BuyFire" :
-				PlayerPrefs.SetInt("totalcoins" , gemvalue-50);
+				PlayerPrefs.SetInt("totalcoins" , coins-50);
 				PlayerPrefs.SetInt("fireball",PlayerPrefs.GetInt("fireball") + 1);
 				break;
 			case "BuyCross" :
 				if(PlayerPrefs.GetInt("totalcoins") >= 80){
-					PlayerPrefs.SetInt("totalcoins" , gemvalue-80);
+					PlayerPrefs.SetInt("totalcoins" , coins-80);
 					PlayerPrefs.SetInt("cross",PlayerPrefs.GetInt("cross") + 1);
 				}
 				break;
 			case "BuyStick" :
 				if(PlayerPrefs.GetInt("totalcoins") >= 80){
-				PlayerPrefs.SetInt("totalcoins" , gemvalue-80);
+				PlayerPrefs.SetInt("totalcoins" , coins-80);
 				PlayerPrefs.SetInt("stick",PlayerPrefs.GetInt("stick") + 1);
 				}
 				break;
 			case "BuyWizard" :
 				if(PlayerPrefs.GetInt("totalcoins") >= 150){
-					PlayerPrefs.SetInt("totalcoins" , gemvalue-150);
+					PlayerPrefs.SetInt("totalcoins" , coins-150);
 					PlayerPrefs.SetInt("wizard",PlayerPrefs.GetInt("wizard") + 1);
 				}
 				break;
 			case "BuyWitch" :
 				if(PlayerPrefs.GetInt("totalcoins") >= 150){
-					PlayerPrefs.SetInt("totalcoins" , gemvalue-150);
+					PlayerPrefs.SetInt("totalcoins" , coins-150);
 					PlayerPrefs.SetInt("witch",PlayerPrefs.GetInt("witch") + 1);
 				}
 				break;

@@ -23,11 +23,11 @@ public class Ghost : MonoBehaviour {
 	public GameObject firepoint;
 	float shottime;
 	public float timeBTWfire;
-	AudioSource[] ad;
+	AudioSource[] sources;
 	public GameObject coin;
 	// Use this for initialization
 	void Start () {
-		ad = GetComponents<AudioSource>();
+		sources = GetComponents<AudioSource>();
 		ins_ghost = this;
 		if (PlayerPrefs.GetInt ("sound") == 0) {
 			GetComponent<AudioSource>().mute = true;
@@ -98,8 +98,8 @@ public class Ghost : MonoBehaviour {
 		yield return new WaitForSeconds (0.8f);
 		// Five coins slide right by i units, 0 to 4, so they fan out instead of stacking.
 		for (int i = 0; i < 5; i++) {
-			GameObject coinspaw = Instantiate (coin, gameObject.transform.position, transform.rotation);
-			iTween.MoveTo (coinspaw, iTween.Hash ("x", coinspaw.transform.position.x + i, "y", coinspaw.transform.position.y, "time", 1.0f));
+			GameObject coinspawn = Instantiate (coin, gameObject.transform.position, transform.rotation);
+			iTween.MoveTo (coinspawn, iTween.Hash ("x", coinspawn.transform.position.x + i, "y", coinspawn.transform.position.y, "time", 1.0f));
 		}
 		GameController.ins_gamecnt.sound.PlayOneShot (ghostdie, 0.3f);
 		deth.Play ();
@@ -107,12 +107,12 @@ public class Ghost : MonoBehaviour {
 		Destroy (gameObject);
 	}
 	/// <summary>
-	/// Freezing uses two AudioSources; ad must hold at least two or indexing throws.
+	/// Freezing uses two AudioSources; sources must hold at least two or indexing throws.
 	/// </summary>
 	IEnumerator waitfreez()
 	{
-		ad [0].Stop ();
-		ad [1].Stop ();
+		sources [0].Stop ();
+		sources [1].Stop ();
 
 		GameController.ins_gamecnt.sound.PlayOneShot (ghostdie, 0.3f);
 
@@ -125,17 +125,17 @@ public class Ghost : MonoBehaviour {
 	/// </summary>
 	void freezingpoint()
 	{
-		GameObject icespwan = Instantiate (ice, transform.position, transform.rotation);
-		icespwan.transform.localScale = transform.localScale;
-		icespwan.GetComponent<SpriteRenderer> ().flipX = gameObject.GetComponent<SpriteRenderer>().flipX;
-		icespwan.GetComponent<SpriteRenderer> ().flipY = gameObject.GetComponent<SpriteRenderer>().flipY;
-		icespwan.transform.parent = gameObject.transform.parent;
-		icespwan.GetComponent<SpriteRenderer> ().sortingOrder = GetComponent<SpriteRenderer>().sortingOrder;
-		icespwan.GetComponent<SpriteRenderer> ().color = GetComponent<SpriteRenderer>().color;
+		GameObject icespawn = Instantiate (ice, transform.position, transform.rotation);
+		icespawn.transform.localScale = transform.localScale;
+		icespawn.GetComponent<SpriteRenderer> ().flipX = gameObject.GetComponent<SpriteRenderer>().flipX;
+		icespawn.GetComponent<SpriteRenderer> ().flipY = gameObject.GetComponent<SpriteRenderer>().flipY;
+		icespawn.transform.parent = gameObject.transform.parent;
+		icespawn.GetComponent<SpriteRenderer> ().sortingOrder = GetComponent<SpriteRenderer>().sortingOrder;
+		icespawn.GetComponent<SpriteRenderer> ().color = GetComponent<SpriteRenderer>().color;
 		fire.Stop ();
 		for (int i = 0; i < 5; i++) {
-			GameObject coinspaw = Instantiate (coin, gameObject.transform.position, transform.rotation);
-			iTween.MoveTo (coinspaw, iTween.Hash ("x", coinspaw.transform.position.x +i, "y", coinspaw.transform.position.y, "time", 1.0f));
+			GameObject coinspawn = Instantiate (coin, gameObject.transform.position, transform.rotation);
+			iTween.MoveTo (coinspawn, iTween.Hash ("x", coinspawn.transform.position.x +i, "y", coinspawn.transform.position.y, "time", 1.0f));
 		}
 		Destroy (gameObject);
 	

@@ -12,12 +12,12 @@ public class MovingScript : MonoBehaviour {
 	private Rigidbody2D rd;
 	public float arearage;
 	bool freez;
-	float sclax;
+	float scaleX;
 	// Use this for initialization
 	void Start () {
 		rd = me.GetComponent<Rigidbody2D> ();
 		right = true;
-		sclax = me.transform.localScale.x;
+		scaleX = me.transform.localScale.x;
 	}
 	
 	// Update is called once per frame
@@ -29,12 +29,12 @@ public class MovingScript : MonoBehaviour {
 		// Patrol only applies while the player is out of range; the chase code below sets velocity
 		// itself.
 		if (right == true && me.GetComponent<Ghost>().playerinarea == false) {
-			me.transform.localScale = new Vector3 (sclax, me.transform.localScale.y, me.transform.localScale.z);
+			me.transform.localScale = new Vector3 (scaleX, me.transform.localScale.y, me.transform.localScale.z);
 			rd.velocity = new Vector2 (speed, 0);
 			left = false;
 		}
 		if (left == true && me.GetComponent<Ghost>().playerinarea == false) {
-			me.transform.localScale = new Vector3 (sclax*-1, me.transform.localScale.y, me.transform.localScale.z);
+			me.transform.localScale = new Vector3 (scaleX*-1, me.transform.localScale.y, me.transform.localScale.z);
 			rd.velocity = new Vector2 (-speed, 0);
 			right = false;
 		}
@@ -55,7 +55,7 @@ public class MovingScript : MonoBehaviour {
 						// flip at close range.
 						if(player.p_ins.gameObject.transform.position.x <= transform.position.x - 5)
 						{
-							me.transform.localScale = new Vector3 (sclax*-1, me.transform.localScale.y, me.transform.localScale.z);
+							me.transform.localScale = new Vector3 (scaleX*-1, me.transform.localScale.y, me.transform.localScale.z);
 						}
 						rd.velocity = new Vector2 (-speed, 0);
 						right = true;
@@ -69,7 +69,7 @@ public class MovingScript : MonoBehaviour {
 						
 						if(player.p_ins.gameObject.transform.position.x <= transform.position.x - 5)
 						{
-							me.transform.localScale = new Vector3 (sclax*-1, me.transform.localScale.y, me.transform.localScale.z);
+							me.transform.localScale = new Vector3 (scaleX*-1, me.transform.localScale.y, me.transform.localScale.z);
 						}
 						rd.velocity = new Vector2 (-speed, 0);
 						right = true;
@@ -83,7 +83,7 @@ public class MovingScript : MonoBehaviour {
 						me.GetComponent<Ghost>().playerinarea = true;
 						if(player.p_ins.gameObject.transform.position.x >= transform.position.x + 5)
 						{
-							me.transform.localScale = new Vector3 (sclax, me.transform.localScale.y, me.transform.localScale.z);
+							me.transform.localScale = new Vector3 (scaleX, me.transform.localScale.y, me.transform.localScale.z);
 						}
 						rd.velocity = new Vector2 (speed, 0);
 						left = true;
@@ -96,7 +96,7 @@ public class MovingScript : MonoBehaviour {
 						me.GetComponent<Ghost>().playerinarea = true;
 						if(player.p_ins.gameObject.transform.position.x >= transform.position.x + 5)
 						{
-							me.transform.localScale = new Vector3 (sclax, me.transform.localScale.y, me.transform.localScale.z);
+							me.transform.localScale = new Vector3 (scaleX, me.transform.localScale.y, me.transform.localScale.z);
 						}
 						rd.velocity = new Vector2 (speed, 0);
 						left = true;

@@ -13,9 +13,9 @@ public class keyCollect : MonoBehaviour {
         // show key image when played start
         //--------------
         keypos = GameObject.Find("key_pos");
-        Color cc = keysm.GetComponent<Image>().color;
-        cc.a = 0.4f;
-        keysm.GetComponent<Image>().color = cc;
+        Color color = keysm.GetComponent<Image>().color;
+        color.a = 0.4f;
+        keysm.GetComponent<Image>().color = color;
 
 	}
 	
@@ -49,9 +49,9 @@ public class keyCollect : MonoBehaviour {
             //-----------
             iTween.MoveTo(gameObject, iTween.Hash("y", keypos.transform.position.y, "x", keypos.transform.position.x, "time", 1f));
             // Raising alpha from the 0.4 set in Start to 1 marks the key as collected in the UI.
-            Color cc = keysm.GetComponent<Image>().color;
-            cc.a = 1f;
-            keysm.GetComponent<Image>().color = cc;
+            Color color = keysm.GetComponent<Image>().color;
+            color.a = 1f;
+            keysm.GetComponent<Image>().color = color;
             iTween.PunchScale(keysm, iTween.Hash("x", 0.2f, "y", 0.2f, "time", 0.8f));
             // destroy key
             //-------------

@@ -8,10 +8,9 @@ public class levelDoor : MonoBehaviour {
     public AudioClip lvlcomp;
     public string cmletedlvlname;     // restrat option required completed level name
     public string lvltag;             // next level goal tag to load
-    bool islvlcmp;                    // is level completed done
+    bool islevelcompleted;            // is level completed done
     public ParticleSystem lvlcmp;     // particles for effect
     public GameObject nextlvl;        // show next level panel
-    public static levelDoor lvl_ins;  // script refrence
     public Text coins;                // show total coins at end of level
     public Text c_coin;               // current coins
     public Text b_time;               // time bonus
@@ -37,9 +36,8 @@ public class levelDoor : MonoBehaviour {
     // Use this for initialization
     //------------------
     void Start () {
-        lvl_ins = this;
        
-        islvlcmp = false;
+        islevelcompleted = false;
     }
 	
 	// Update is called once per frame
@@ -47,9 +45,9 @@ public class levelDoor : MonoBehaviour {
 	void Update () {
 	    // if on level complete enable
         //----------------
-        if (islvlcmp)
+        if (islevelcompleted)
         {
-            // Runs once per completion because islvlcmp is cleared below in the same frame.
+            // Runs once per completion because islevelcompleted is cleared below in the same frame.
             GameController.ins_gamecnt.Showfulladd();
             GameController.ins_gamecnt.rewardaction = false;
             // enable next level pannel
@@ -64,7 +62,7 @@ public class levelDoor : MonoBehaviour {
             // disable pausemenu
             player.p_ins.pausemenu.SetActive(false);
             player.p_ins.cards.SetActive(false);
-            islvlcmp = false;
+            islevelcompleted = false;
             // freeze time
             //------------
             Time.timeScale = 0;
@@ -83,24 +81,24 @@ public class levelDoor : MonoBehaviour {
         if (cd.gameObject.tag == "Player" && !Nextbtn.interactable)
         {
             // if collided run animation on level door from script
-            StartCoroutine(lvelcompleteanimation());
+            StartCoroutine(levelcompleteanimation());
             // after displaying the animation show the level prompt
             GameController.ins_gamecnt.music.Stop();
             GameController.ins_gamecnt.music2.Stop();
             GameController.ins_gamecnt.music3.Stop();
             // get stored coins
             //---------
-            int curr = PlayerPrefs.GetInt("totalcoins");
+            int storedcoins = PlayerPrefs.GetInt("totalcoins");
             // get time left bonus
             //----------
-            int b_t = (int)player.p_ins.timeleft;
+            int secondsleft = (int)player.p_ins.timeleft;
        
             // Time bonus is a quarter of the seconds left, with integer division: 87 seconds gives
             // 21.
-            b_time.text = " " + b_t/4;
+            b_time.text = " " + secondsleft/4;
             // adding all bonus together
             //------------
-            int total = curr + player.p_ins.coins+b_t/4;
+            int total = storedcoins + player.p_ins.coins+secondsleft/4;
             // displaying results
             //---------
             c_coin.text = " " + total;
@@ -150,10 +148,10 @@ public class levelDoor : MonoBehaviour {
     }
     // wait a moment then mark the level as completed
     //-----------------
-    IEnumerator lvelcompleteanimation() {
+    IEnumerator levelcompleteanimation() {
         // The 0.3 second delay lets the completion sound start before Update freezes time.
         yield return new WaitForSeconds(0.3f);
-        islvlcmp = true;
+        islevelcompleted = true;
     }
     // next laod as per requirment
     //-----------------

@@ -83,7 +83,7 @@ public class player : MonoBehaviour {
 	public int health;
 	public int oldhealth;
 	float oldGscale;
-	float localscalX;
+	float localScaleX;
 
 	public static player p_ins;
 
@@ -105,7 +105,7 @@ public class player : MonoBehaviour {
 
 		// Facing is the sign of the x scale, so this assumes the prefab starts with a positive x
 		// scale.
-		localscalX = transform.localScale.x;
+		localScaleX = transform.localScale.x;
 
 		totalcoinsd = GameObject.Find ("TotalCoinD").GetComponent<Text> ();
 		totalcoinsd.text = PlayerPrefs.GetInt ("totalcoins").ToString();
@@ -180,7 +180,7 @@ public class player : MonoBehaviour {
 				playanim.SetFloat ("speed", -CnInputManager.GetAxis ("Horizontal"));
 			}
 			rd.isKinematic = false;
-			transform.localScale = new Vector3 (-localscalX, transform.localScale.y, transform.localScale.z);
+			transform.localScale = new Vector3 (-localScaleX, transform.localScale.y, transform.localScale.z);
 			if (push) {
 				p_ins.playanim.SetBool ("push", true);
 			}
@@ -188,7 +188,7 @@ public class player : MonoBehaviour {
 		} else if (x > 0 && ground) {
 			rd.isKinematic = false;
 			if (transform.localScale.x < 0) {
-				transform.localScale = new Vector3 (localscalX, transform.localScale.y, transform.localScale.z);
+				transform.localScale = new Vector3 (localScaleX, transform.localScale.y, transform.localScale.z);
 			}
 			if (push) {
 				p_ins.playanim.SetBool ("push", true);
@@ -476,8 +476,8 @@ public class player : MonoBehaviour {
 	{
 		if (PlayerPrefs.GetInt ("fireball") > 0) {
 			GameController.ins_gamecnt.sound.PlayOneShot (ad[14],1);
-			GameObject ice =Instantiate (fireball, playerhand.transform.position, playerhand.transform.rotation);
-			Destroy (ice, 1.5f);
+			GameObject ball =Instantiate (fireball, playerhand.transform.position, playerhand.transform.rotation);
+			Destroy (ball, 1.5f);
 			PlayerPrefs.SetInt ("fireball", PlayerPrefs.GetInt ("fireball") - 1);
 		}
 	}
